@@ -1,0 +1,58 @@
+using System;
+using System.Windows.Forms;
+using ExplorerFramework;
+
+namespace SceneExplorerView
+{
+  class Utils
+    {
+    /// <summary>
+    /// Sort a Scene Explorer by a specific column name.
+    /// </summary>
+    /// <param name="fieldName">The object field name for the column.</param>
+    /// <param name="explorerName">The name associated with a specific instance of a SceneExplorer.</param>
+    /// <param name="ascending">
+    /// Boolean (0 or 1) that indicates whether or not the column should be sorted in 
+    /// ascending or descending mode.
+    /// </param>
+    public static unsafe void SortExplorerByColumnFieldName(char* explorerName, char* fieldName, int ascending)
+    {
+      SortOrder order = SortOrder.Ascending;
+      // The initial Ascending value is always overwritten here.
+      order       = ascending != 0 ? SortOrder.Ascending : SortOrder.Descending;
+
+      SceneExplorerManager* sceneMgr;
+
+      sceneMgr    = SceneExplorerView.AssemblyEntry.GetManager();
+      string fieldNameManaged = new string(fieldName);
+
+      string explorerNameManaged;
+
+      explorerNameManaged = new string(explorerName);
+      sceneMgr->SortExplorerByColumnFieldName(explorerNameManaged, fieldNameManaged, order);
+
+    }
+
+    /// <summary>
+    /// Sort a Scene Explorer by a specific column name.
+    /// </summary>
+    /// <param name="caption">The column caption (a.k.a, header name) in the UI.</param>
+    /// <param name="explorerName">The name associated with a specific instance of a SceneExplorer.</param>
+    /// <param name="ascending">
+    /// Boolean (0 or 1) that indicates whether or not the column should be sorted in 
+    /// ascending or descending mode.
+    /// </param>
+    public static unsafe void SortExplorerByColumnCaption(char* explorerName, char* caption, int ascending)
+    {
+      SortOrder order = SortOrder.Ascending;
+      order = ascending != 0 ? SortOrder.Ascending : SortOrder.Descending;
+      SceneExplorerManager* sceneMgr;
+      sceneMgr = SceneExplorerView.AssemblyEntry.GetManager();
+
+      string captionName = new string(caption);
+      string explorerNameManaged;
+      explorerNameManaged = new string(explorerName);
+      sceneMgr->SortExplorerByColumnCaption(explorerNameManaged, captionName, order);
+    }
+  }
+}
