@@ -55,10 +55,11 @@ public unsafe class ExplorerManagerTests : IDisposable
       b.InstanceDialog.Show();
       SceneExplorerInstance saved = AddExplorer( "Saved", PersistenceType.Global );
       saved.InstanceDialog.ExplorerControl.RequestViewModified();
+      saved.InstanceDialog.ExplorerControl.RenameByUser( " " );
+      Assert.Equal( "Saved", saved.InstanceName );
       AssemblyEntry.GetManager()->RemoveInstance( saved );
       AssemblyEntry.GetManager()->ShowManageForm();
 
-      control.RenameByUser( " " );
       control.RenameByUser( "B" );
       control.RenameByUser( "Free" );
       Assert.Equal( "A", control.InstanceName );
