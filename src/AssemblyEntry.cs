@@ -12,12 +12,12 @@ namespace SceneExplorerView
       }
 
       /// <summary>
-      /// Shutdown runs in the reverse order of AssemblyMain: the manager first, then the module.
+      /// Shutdown runs in the reverse order of AssemblyMain: the module first, then the manager.
       /// </summary>
       public static void AssemblyShutdown()
       {
-         ShutdownManager();
          ShutdownModule();
+         ShutdownManager();
       }
    }
 }

@@ -65,14 +65,14 @@ namespace SceneExplorerView
             {
                // If the current Instance is NOT a "Global" persistence type AND
                // there is no SceneExplorer with the name we're trying to change to THEN
-               // only allow the rename when the new name is found in the container.
+               // refuse the rename when the new name is held by a saved entry in the container.
                if ( oldNameInstance != null &&
                     oldNameInstance.Persistence != PersistenceType.Global &&
                     newNameInstance == null )
                {
-                  // A non-global instance may only take an unused name if the container already
-                  // holds an entry under it.
-                  if ( AssemblyEntry.GetManager()->FindInContainer( args.NewValue ) == null )
+                  // A non-global instance may take any unused name but one that the container
+                  // already holds an entry under.
+                  if ( AssemblyEntry.GetManager()->FindInContainer( args.NewValue ) != null )
                   {
                      args.AllowValueChange = false;
                   }
@@ -104,16 +104,16 @@ namespace SceneExplorerView
                      // SceneExplorerState below reads that same new value.
                      instance.InstanceState = control.SaveState();
 
-                     mgr->SaveInstance( instance, instance.InstanceState as SceneExplorerCustomizationState );
-
                      SceneExplorerCustomizationState customization = instance.SceneExplorerState;
                      if ( null != customization )
                      {
-                        // The name and visibility are copied onto the saved state so that it
-                        // matches the current dialog.
+                        // The name and visibility are copied onto the state before it is saved,
+                        // so that the saved state matches the current dialog.
                         customization.InstanceName = control.InstanceName;
                         customization.Visible      = instance.InstanceDialogVisible;
                      }
+
+                     mgr->SaveInstance( instance, instance.InstanceState as SceneExplorerCustomizationState );
                   }
                }
             }

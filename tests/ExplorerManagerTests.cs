@@ -61,14 +61,14 @@ public unsafe class ExplorerManagerTests : IDisposable
       AssemblyEntry.GetManager()->ShowManageForm();
 
       control.RenameByUser( "B" );
-      control.RenameByUser( "Free" );
+      control.RenameByUser( "Saved" );
       Assert.Equal( "A", control.InstanceName );
       Assert.Equal( "A", a.InstanceName );
 
-      control.RenameByUser( "Saved" );
-      Assert.Equal( "Saved", a.InstanceName );
-      Assert.Equal( "Saved", a.InstanceDialog.Text );
-      Assert.Equal( new[] { "Saved", "B" }, Application.OpenForms.OfType<ManageSceneExplorerForm>().Single().InstanceNames );
+      control.RenameByUser( "Free" );
+      Assert.Equal( "Free", a.InstanceName );
+      Assert.Equal( "Free", a.InstanceDialog.Text );
+      Assert.Equal( new[] { "Free", "B" }, Application.OpenForms.OfType<ManageSceneExplorerForm>().Single().InstanceNames );
    }
 
    [Fact]
