@@ -17,20 +17,8 @@ namespace SceneExplorerView
     /// </param>
     public static unsafe void SortExplorerByColumnFieldName(char* explorerName, char* fieldName, int ascending)
     {
-      SortOrder order = SortOrder.Ascending;
-      // The initial Ascending value is always overwritten here.
-      order       = ascending != 0 ? SortOrder.Ascending : SortOrder.Descending;
-
-      SceneExplorerManager* sceneMgr;
-
-      sceneMgr    = SceneExplorerView.AssemblyEntry.GetManager();
-      string fieldNameManaged = new string(fieldName);
-
-      string explorerNameManaged;
-
-      explorerNameManaged = new string(explorerName);
-      sceneMgr->SortExplorerByColumnFieldName(explorerNameManaged, fieldNameManaged, order);
-
+      SortOrder order = ascending != 0 ? SortOrder.Ascending : SortOrder.Descending;
+      AssemblyEntry.GetManager()->SortExplorerByColumnFieldName(new string(explorerName), new string(fieldName), order);
     }
 
     /// <summary>
@@ -44,15 +32,8 @@ namespace SceneExplorerView
     /// </param>
     public static unsafe void SortExplorerByColumnCaption(char* explorerName, char* caption, int ascending)
     {
-      SortOrder order = SortOrder.Ascending;
-      order = ascending != 0 ? SortOrder.Ascending : SortOrder.Descending;
-      SceneExplorerManager* sceneMgr;
-      sceneMgr = SceneExplorerView.AssemblyEntry.GetManager();
-
-      string captionName = new string(caption);
-      string explorerNameManaged;
-      explorerNameManaged = new string(explorerName);
-      sceneMgr->SortExplorerByColumnCaption(explorerNameManaged, captionName, order);
+      SortOrder order = ascending != 0 ? SortOrder.Ascending : SortOrder.Descending;
+      AssemblyEntry.GetManager()->SortExplorerByColumnCaption(new string(explorerName), new string(caption), order);
     }
   }
 }
