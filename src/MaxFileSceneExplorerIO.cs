@@ -48,7 +48,6 @@ namespace SceneExplorerView
         if ( null != persistentProperties && 0 < persistentProperties.Count )
         {
           explorerState.LoadProperties( persistentProperties );
-          GC.KeepAlive(this);
           return true;
         }
 
@@ -61,17 +60,13 @@ namespace SceneExplorerView
       public virtual bool WriteCustomizationState(ICustomizationState aStateToPersist)
       {
         // A null state fails the debug assert in debug builds; release builds just return false.
-        bool bSaveFileSucceeded = ( null == aStateToPersist ) ? false : true;
-        System.Diagnostics.Debug.Assert( (bSaveFileSucceeded));
+        Debug.Assert( null != aStateToPersist );
 
         if ( null != aStateToPersist)
         {
-           bool b = WriteCustomizationProperties(aStateToPersist.SaveProperties() );
-           GC.KeepAlive(this);
-           return b;
+           return WriteCustomizationProperties(aStateToPersist.SaveProperties() );
         }
 
-        GC.KeepAlive(this);
         return false;
       }//WriteCustomizationState
 
@@ -86,9 +81,6 @@ namespace SceneExplorerView
       {
          Dispose(true);
          GC.SuppressFinalize(this);
-         GC.KeepAlive(this);
-
-         return;
       }
    }
 }

@@ -104,9 +104,6 @@ namespace SceneExplorerView
     {
       Dispose(true);
       GC.SuppressFinalize(this);
-      // KeepAlive keeps this object from being collected while native calls in the method are
-      // still running.
-      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -127,10 +124,7 @@ namespace SceneExplorerView
     {
       if (InstanceDialog != null)
       {
-        TraversalNode[] tmpArray = InstanceDialog.ExplorerControl.GetSelectedNodes( onlyMaxNodes, excludeSceneXRefNodes, excludeRootNodes );
-        // Keeps the instance alive until the selection query into the control has returned.
-        GC.KeepAlive(this);
-        return tmpArray;
+        return InstanceDialog.ExplorerControl.GetSelectedNodes( onlyMaxNodes, excludeSceneXRefNodes, excludeRootNodes );
       }
       return new TraversalNode[0];
     }
@@ -154,11 +148,8 @@ namespace SceneExplorerView
     {
       if (InstanceDialog != null)
       {
-        int iCount = InstanceDialog.ExplorerControl.GetSelectedNodeCount( onlyMaxNodes, excludeSceneXRefNodes, excludeRootNodes );
-        GC.KeepAlive(this);
-        return iCount;
+        return InstanceDialog.ExplorerControl.GetSelectedNodeCount( onlyMaxNodes, excludeSceneXRefNodes, excludeRootNodes );
       }
-      GC.KeepAlive(this);
       return 0;
     }
     
@@ -195,7 +186,6 @@ namespace SceneExplorerView
           // The manager's name list is refreshed last, after both the instance and the control
           // carry the new name.
           AssemblyEntry.GetManager()->RefreshInstanceNames();
-          GC.KeepAlive(this);
         }
       }
 
@@ -252,8 +242,6 @@ namespace SceneExplorerView
         if ( null != customization )
            customization.InstanceName = InstanceName;
       }
-
-      GC.KeepAlive(this);
     }
 
     /// <summary>
@@ -261,7 +249,7 @@ namespace SceneExplorerView
     /// </summary>
     internal virtual SceneExplorerCustomizationState SceneExplorerState
     {
-      // Cast from ICustomizationState^ from ExplorerInstance
+      // Cast from the ICustomizationState of ExplorerInstance
       get { return InstanceState as SceneExplorerCustomizationState; }
       // Any customization object that is not a SceneExplorerCustomizationState reads back as null.
       set { InstanceState = value; }
