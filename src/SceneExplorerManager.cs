@@ -113,7 +113,7 @@ namespace SceneExplorerView
                         customization.Visible      = instance.InstanceDialogVisible;
                      }
 
-                     mgr->SaveInstance( instance, instance.InstanceState as SceneExplorerCustomizationState );
+                     mgr->SaveInstance( instance, customization );
                   }
                }
             }
