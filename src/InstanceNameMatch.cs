@@ -31,22 +31,22 @@ namespace SceneExplorerView
     /// This method is used to perform a predicate match for 
     /// an instance's name.
     /// </summary>
-    /// <param name="aPair">
+    /// <param name="aInstance">
     /// Instance whose name is checked against what was used in the constructor.
     /// </param>
     /// <returns>
     /// True if the two names are the same. False if they are not.
     /// </returns>
-    public bool IsMatch(SceneExplorerInstance aPair)
+    public bool IsMatch(SceneExplorerInstance aInstance)
     {
       // A blank instance name matches only a blank search name, so null and whitespace names count
       // as equal to each other.
-      if (string.IsNullOrWhiteSpace(aPair.InstanceName))
+      if (string.IsNullOrWhiteSpace(aInstance.InstanceName))
         return string.IsNullOrWhiteSpace(mName);
 
       // This is an ordinal, case-sensitive comparison; a null search name never matches a
       // non-blank instance name.
-      return aPair.InstanceName.Equals(mName);
+      return aInstance.InstanceName.Equals(mName);
     }
 
     /// <summary>
@@ -67,4 +67,4 @@ namespace SceneExplorerView
       set { mThePredicate = value; }
     }
   } // end of class InstanceNameMatch
-} // end of namespacees SceneExplorerView
+} // end of namespace SceneExplorerView
